@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PhaseController : MonoBehaviour
+{
+    /// <summary>
+    /// Static, so it is shared across scenes and never reset by the shown code.
+    /// </summary>
+    public static int phase;
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
