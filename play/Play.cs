@@ -117,10 +117,10 @@ public static class Play
 
         var black = new GameObject("Black");
         black.SetActive(false);
-        Button("EndBackButton", pause, "backscene", false);
+        var endBack = Button("EndBackButton", pause, "backscene", false);
         world.AddComponent<SpriteRenderer>().sprite = Art("WorldA");
         world.AddComponent<WorldEvo>(("WorldA", Art("WorldA")), ("WorldB", Art("WorldB")), ("WorldC", Art("WorldC")),
-            ("WorldD", Art("WorldD")), ("WorldE", Art("WorldE")));
+            ("WorldD", Art("WorldD")), ("WorldE", Art("WorldE")), ("black", black), ("back", endBack));
 
         var tree = new GameObject("Tree");
         Engine.Objects.Remove(tree); // a prefab, not in the scene

@@ -3,8 +3,8 @@ using UnityEngine;
 public class CharacterController : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the count outlives this object and WorldEvo reads it without a reference; it is
-    /// never reset in the shown code.
+    /// Static, so the count outlives this object and WorldEvo reads it without a reference; Start
+    /// resets it for each new game.
     /// </summary>
     public static int TreeCounterforevo;
     [SerializeField] InteractVariable vary;
@@ -14,7 +14,7 @@ public class CharacterController : MonoBehaviour
     
     void Start()
     {
-        
+        TreeCounterforevo = 0;
     }
     
     void Update()

@@ -11,8 +11,8 @@ public class WorldEvo : MonoBehaviour
     public Sprite WorldC;
     public Sprite WorldD;
     public Sprite WorldE;
-    GameObject black;
-    GameObject back;
+    [SerializeField] GameObject black;
+    [SerializeField] GameObject back;
     private int Worldcount;
 
     // Start is called before the first frame update
@@ -49,8 +49,7 @@ public class WorldEvo : MonoBehaviour
         {
             Image = WorldE;
 
-            // black and back are private and not serialized, so they must be assigned before the
-            // count reaches 20.
+            // black and back are serialized, so the scene gives them.
             black.SetActive(true);
             back.SetActive(true);
             back.transform.position = new Vector3(5.5f,-1.5f,0);            

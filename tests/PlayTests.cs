@@ -11,7 +11,6 @@ public class PlayTests
     {
         // What a new run of the game starts with.
         Time.timeScale = 1;
-        CharacterController.TreeCounterforevo = 0;
         Play.Start();
     }
 
@@ -102,6 +101,25 @@ public class PlayTests
         Run("Next", "Nexttoplay");
         Assert.Contains("world=WorldA rotation=0 trees=5", Run(AtChest(16)));
         Assert.Contains("world=WorldB rotation=0 trees=5", Run("", ""));
+    }
+
+    [Fact]
+    public void TwentyTreesEndTheGameWithTheOverlayAndItsBackButton()
+    {
+        Run("Next", "Nexttoplay");
+        Run(AtChest(61));
+        Assert.Contains("world=WorldE rotation=0 trees=20 facing=right pause=hidden end=shown", Run("", ""));
+        Assert.Equal("PlayerSelect character=a", Run("backscene"));
+    }
+
+    [Fact]
+    public void ASecondGameStartsAtNoTrees()
+    {
+        Run("Next", "Nexttoplay");
+        Run(AtChest(16));
+        Run("P", "backscene", "Nexttoplay", "", "");
+        Assert.Equal(0, CharacterController.TreeCounterforevo);
+        Assert.Contains("world=WorldA rotation=0 trees=0", Run(""));
     }
 
     [Fact]
