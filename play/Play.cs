@@ -38,8 +38,8 @@ public static class Play
         {
             foreach (var w in words)
             {
-                if (w.StartsWith("OnTrigger") && Find("Player") != null)
-                    Find("Player").SendMessage(w, Find("Chest").GetComponent<Collider2D>());
+                if (w.StartsWith("OnTrigger"))
+                    Find("Player")?.SendMessage(w, Find("Chest").GetComponent<Collider2D>());
                 foreach (var (button, target, method) in buttons.ToArray())
                     if (method == w && button.activeSelf)
                         target.SendMessage(method);

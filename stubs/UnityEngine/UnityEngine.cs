@@ -62,10 +62,13 @@ namespace UnityEngine
         public static string Scene;
         internal static string pending;
 
+        /// <summary>How the named scene is built; a name not in the build fails at once.</summary>
+        internal static Action Build(string name) =>
+            Scenes.TryGetValue(name, out var build) ? build : throw new ArgumentException("Scene '" + name + "' is not in the build");
+
         public static void Load(string name)
         {
-            if (!Scenes.TryGetValue(name, out var build))
-                throw new ArgumentException("Scene '" + name + "' is not in the build");
+            var build = Build(name);
             Scene = name;
             Objects = new List<GameObject>();
             build();
@@ -236,8 +239,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads the scene at the end of the frame; a name not in the build fails at once.</summary>
         public static void LoadScene(string sceneName)
         {
-            if (!Engine.Scenes.ContainsKey(sceneName))
-                throw new ArgumentException("Scene '" + sceneName + "' is not in the build");
+            Engine.Build(sceneName);
             Engine.pending = sceneName;
         }
     }
