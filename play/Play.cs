@@ -107,12 +107,11 @@ public static class Play
     static void SampleScene()
     {
         buttons.Clear();
-        // Update order follows this order: the time text after Pause, so running out of time holds still.
         var world = new GameObject("World");
         var player = new GameObject("Player");
         var chest = new GameObject("Chest") { tag = "Chest" };
-        var pause = new GameObject("Pause");
         var time = new GameObject("Time");
+        var pause = new GameObject("Pause");
         new GameObject("Push").AddComponent<push>();
 
         var black = new GameObject("Black");

@@ -51,7 +51,11 @@ public class Pause : MonoBehaviour
            
             playbtn.SetActive(false);
             backbtn.SetActive(false);
-            Time.timeScale = 1;
+            // Resuming leaves the timeout's freeze in place, whatever order the scripts update in.
+            if (TimeManager.timeValue > 0)
+            {
+                Time.timeScale = 1;
+            }
         }
     }
 
