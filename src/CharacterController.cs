@@ -111,8 +111,6 @@ public class CharacterController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        // Any trigger sets FrontBox, not only the chest, so any trigger lets a seed be picked up.
-        vary.FrontBox = true;
         Debug.Log("Collide with " + col.name);
 
             if (col.gameObject.tag == "Chest")
@@ -125,7 +123,6 @@ public class CharacterController : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D col)
     {
-        vary.FrontBox = true;
             if (col.gameObject.tag == "Chest")
             {
                 vary.FrontBox = true;
