@@ -3,7 +3,7 @@ using UnityEngine;
 public class PhaseController : MonoBehaviour
 {
     /// <summary>
-    /// Static, so it is shared across scenes and never reset by the shown code.
+    /// Static, so it is shared across scenes; nothing resets it.
     /// </summary>
     public static int phase;
     // Start is called before the first frame update
